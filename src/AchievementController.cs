@@ -57,6 +57,7 @@ public class AchievementController : MonoBehaviour
     {
         string id = string.Empty;
         _coinsTotal += amount;
+        PlayerPrefs.SetInt("CoinsTotal", _coinsTotal);
         // Only the highest threshold reached is checked. A total jumping from 9,000 to 26,000
         // reports only the 25K id, not the 10K one.
         if(_coinsTotal >=50000)
