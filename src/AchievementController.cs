@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Reports one-time achievements for level-ups, coin totals and vehicle purchases. A PlayerPrefs
-/// flag per id means each one is sent at most once per device.
+/// flag per id, set once a report succeeds, stops any later report of that id on this device.
 /// </summary>
 public class AchievementController : MonoBehaviour
 {
@@ -108,10 +108,12 @@ public class AchievementController : MonoBehaviour
             int value = PlayerPrefs.GetInt(prefsKey, 0);
             if(value == 0)
             {
-	            // The flag is stored without waiting for the callback result, so later events for
-	            // this id are skipped either way.
-	            Social.ReportProgress(key, 100.0f, (bool callback) => {});
-                PlayerPrefs.SetInt(prefsKey, 1);
+	            // The flag is stored only once the report succeeds, so a failed report is tried again
+	            // on the next event for this id.
+	            Social.ReportProgress(key, 100.0f, (bool callback) => {
+                    if(callback)
+                        PlayerPrefs.SetInt(prefsKey, 1);
+                });
 	        }
 	    }
     }

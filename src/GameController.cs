@@ -35,7 +35,7 @@ public class GameController : Singleton<GameController>
     
     /// <summary>
     /// The first tick runs before any wait, so the label reads 00:01 right away. The loop ends on
-    /// the first tick after paused is set.
+    /// the first tick after paused is set; GameResumed starts it again.
     /// </summary>
     private IEnumerator StartTimer() {
           while(!paused) {
@@ -61,6 +61,12 @@ public class GameController : Singleton<GameController>
     void GameResumed()
     {
         paused = false;
+        // The loop has ended or ends at its next tick, so it starts again unless the mission is over.
+        StopCoroutine("StartTimer");
+        if(!_gameOver)
+        {
+            StartCoroutine("StartTimer");
+        }
     }
     
     void OnEnable()

@@ -131,12 +131,14 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Engine.Call(this, methodName)); }
+        public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Engine.Call(this, methodName), methodName); }
 
-        public void StartCoroutine(IEnumerator routine)
+        public void StopCoroutine(string methodName) { Engine.jobs.RemoveAll(j => j.owner == this && j.name == methodName); }
+
+        public void StartCoroutine(IEnumerator routine, string name = null)
         {
             if (routine == null) return;
-            Engine.Job job = new Engine.Job { owner = this, routine = routine };
+            Engine.Job job = new Engine.Job { owner = this, routine = routine, name = name };
             Engine.jobs.Add(job);
             Engine.Advance(job);
         }
@@ -166,6 +168,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator routine;
+            public string name;
             public Action action;
             public float at;
             public int frame;

@@ -61,7 +61,7 @@ public class JobTests : GameTest
         Engine.Play(1);
         Commands.Run("resume");
         Engine.Play(3);
-        Assert.Equal("00:03", game.TimeLabel);
+        Assert.Equal("00:07", game.TimeLabel);
 
         int hits = 0;
         GameEvents.OnHitObstacle += () => hits++;

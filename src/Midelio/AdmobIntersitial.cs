@@ -13,7 +13,7 @@ namespace Midelio
             BFEventsAdvertising.OnShowAdmobInterstitial += ShowAd;
         }
 
-        void OnDestroy()
+        void OnDisable()
         {
             BFEventsAdvertising.OnShowAdmobInterstitial -= ShowAd;
         }

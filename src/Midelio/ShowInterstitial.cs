@@ -60,6 +60,10 @@ namespace Midelio
         {
             if (ShowOnDisable)
                 ShowAd();
+
+            AppTrackerAndroid.onModuleLoadedEvent -= onModuleLoaded;
+            AppTrackerAndroid.onModuleFailedEvent -= onModuleFailed;
+            AppTrackerAndroid.onModuleCachedEvent -= onModuleCached;
         }
 
         private void OnClick()
