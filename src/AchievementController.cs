@@ -110,8 +110,8 @@ public class AchievementController : MonoBehaviour
             {
 	            // The flag is stored only once the report succeeds, so a failed report is tried again
 	            // on the next event for this id.
-	            Social.ReportProgress(key, 100.0f, (bool callback) => {
-                    if(callback)
+	            Social.ReportProgress(key, 100.0f, (bool success) => {
+                    if(success)
                         PlayerPrefs.SetInt(prefsKey, 1);
                 });
 	        }

@@ -46,11 +46,11 @@ public class InventoryController : Singleton<InventoryController>
 	    GameEvents.OnCashBalanceChanged -= CashBalanceChanged;
     }
     
-    void ItemPurchased(Item t)
+    void ItemPurchased(Item item)
     {
 		// Store purchases go through the coin event, so the balance is saved and achievement
 		// totals see them too.
-		GameEvents.CoinBalanceChanged(t.Quantity);
+		GameEvents.CoinBalanceChanged(item.Quantity);
     }
 	
 	void CoinBalanceChanged(int amount)

@@ -38,14 +38,14 @@ namespace Midelio
 
         
 
-        void HandleAdFailedToLoad(CBLocation arg1, CBImpressionError arg2)
+        void HandleAdFailedToLoad(CBLocation location, CBImpressionError error)
         {
             // Raised for any failed interstitial cache at the default location, even when no show
             // was requested.
             BFEventsAdvertising.AdFailed(AdvertisingManager.AdType.INTERSTITIAL);
 
             if (_advertisingManager.DebugEnabled)
-                Debug.Log(string.Format("ChartboostInterstitial :: Ad Failed to load ({0})", arg2.ToString()));
+                Debug.Log(string.Format("ChartboostInterstitial :: Ad Failed to load ({0})", error.ToString()));
 
         }
 

@@ -42,12 +42,12 @@ namespace Midelio
 
         
 
-        void HandleAdFailedToLoad(CBLocation arg1, CBImpressionError arg2)
+        void HandleAdFailedToLoad(CBLocation location, CBImpressionError error)
         {
             BFEventsAdvertising.AdFailed(AdvertisingManager.AdType.REWARD_VIDEO);
 
             if (_advertisingManager.DebugEnabled)
-                Debug.Log(string.Format("ChartboostVideoReward :: Ad Failed to load ({0})", arg2.ToString()));
+                Debug.Log(string.Format("ChartboostVideoReward :: Ad Failed to load ({0})", error.ToString()));
 
         }
 
@@ -93,10 +93,10 @@ namespace Midelio
 
         //-------------------------------------------------------------------
 
-        private void CompleteRewardVideo(CBLocation locating, int a)
+        private void CompleteRewardVideo(CBLocation location, int reward)
         {
-            // The reward is signalled only on completion; the location and the int argument are
-            // not passed on.
+            // The reward is signalled only on completion; the location and the reward are not
+            // passed on.
             BFEventsAdvertising.VideoRewardCompleted();
         }
     }
