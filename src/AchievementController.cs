@@ -102,11 +102,10 @@ public class AchievementController : MonoBehaviour
         Debug.Log(key);
         // If the user is not signed in, no flag is stored, so the next qualifying event tries
         // again.
-        if(Social.localUser.authenticated == true)
+        if(Social.localUser.authenticated)
         {
             string prefsKey = "Achiev"+key;
-            int value = PlayerPrefs.GetInt(prefsKey, 0);
-            if(value == 0)
+            if(PlayerPrefs.GetInt(prefsKey, 0) == 0)
             {
 	            // The flag is stored only once the report succeeds, so a failed report is tried again
 	            // on the next event for this id.

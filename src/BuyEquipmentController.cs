@@ -34,8 +34,7 @@ public class BuyEquipmentController : MonoBehaviour
             Transform child = Vehicles[_currentIndex].transform.GetChild(0);
             for (int i = 0; i<child.childCount; i++)
             {
-                Transform child2 = child.GetChild(i);
-                child2.gameObject.SetActive(false);
+                child.GetChild(i).gameObject.SetActive(false);
             }
         }
     }

@@ -162,14 +162,12 @@ public class GameController : Singleton<GameController>
     
     void InstantiateNeededMachine()
     {
-        Transform transformTarget = Cameras.transform;
         // Every mission spawns Loader at the same fixed pose. The camera gets its pivot offset and
         // target before it is switched on.
         GameObject L_Loader = Instantiate(Loader, new Vector3(-27, 0, 27), Quaternion.identity) as GameObject;
-        transformTarget = L_Loader.transform;
         L_Loader.transform.rotation = Quaternion.Euler(new Vector3(0, 140, 0));
         _pivot.transform.localPosition = new Vector3(0, 2.9f, -5.72f);
-        _freeCam.SetTarget(transformTarget);
+        _freeCam.SetTarget(L_Loader.transform);
         Cameras.SetActive(true);
         NGUI_Cam.SetActive(true);
     }

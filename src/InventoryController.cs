@@ -70,8 +70,7 @@ public class InventoryController : Singleton<InventoryController>
             int totalCash =  PlayerPrefs.GetInt("TotalCash", 0);
             totalCash+=amount;
             PlayerPrefs.SetInt("TotalCash", totalCash);
-            string key = string.Empty;
-            key = "YOUR_LEADERBOARD_ID_TOTAL_CASH";
+            string key = "YOUR_LEADERBOARD_ID_TOTAL_CASH";
             Social.ReportScore(totalCash, key, (bool result) => {});
         }
 	}

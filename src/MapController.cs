@@ -90,16 +90,14 @@ public class MapController : MonoBehaviour
     
     void ConfigureMissionFromArray(MissionButton button)
     {
-        MissionDTO l_dto = FirstMissions[_missionNumber];
-        button.Dto = l_dto;
+        button.Dto = FirstMissions[_missionNumber];
     }
     
     int GetSpawnPosition()
     {
         // The int overload excludes the upper bound, so the result is a valid index into
         // SpawnPoints.
-        int tempPos = UnityEngine.Random.Range(0, SpawnPoints.Length);
-        return tempPos;
+        return UnityEngine.Random.Range(0, SpawnPoints.Length);
     }
     
 }
