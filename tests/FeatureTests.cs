@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityStandardAssets.Cameras;
 using Xunit;
 
-public class JobTests : GameTest
+public class FeatureTests : GameTest
 {
     [Fact]
     public void SplashLogsTheScreenFadesTheCompanySplashAndLoadsTheMenu()
